@@ -372,9 +372,9 @@ namespace MakeWindowFullscreen
                         }
                     }
 
-                    // Requests exit, but execution continues and the main window below is still
-                    // created before the shutdown is processed.
+                    // The job is done, so the main window below is not created.
                     Shutdown();
+                    return;
                 }
             }
 
