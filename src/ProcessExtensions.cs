@@ -60,9 +60,9 @@ namespace MakeWindowFullscreen
                 }
                 catch (Win32Exception e)
                 {
-                    // Compared against the exception's native error code as the access-denied case
-                    // for this path.
-                    const int ERROR_ACCESS_DENIED = unchecked((int)0x80004005);
+                    // The native error code is the Win32 error, so access denied is 5 here as on the
+                    // other path.
+                    const int ERROR_ACCESS_DENIED = 0x00000005;
                     if (e.NativeErrorCode == ERROR_ACCESS_DENIED)
                         return null;
                     else
