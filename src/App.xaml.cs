@@ -92,8 +92,9 @@ namespace MakeWindowFullscreen
                 }
                 else if (arguments.Length == 6)
                 {
-                    // Check for trying to input a process name without the flag.
-                    if (!string.IsNullOrEmpty(arguments[1]))
+                    // Check for trying to input a process name without the flag; the area option's
+                    // own flag is not a process name and is left to the full parser below.
+                    if (!string.IsNullOrEmpty(arguments[1]) && !new[] { "-A", "/A", "-AREA", "/AREA" }.Contains(arguments[1].ToUpperInvariant()))
                     {
                         int left, top, width, height;
                         if (Int32.TryParse(arguments[2], out left) && Int32.TryParse(arguments[3], out top) &&
