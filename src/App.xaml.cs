@@ -49,6 +49,9 @@ namespace MakeWindowFullscreen
 
         private void Application_Startup(object sender, StartupEventArgs e)
         {
+            // Message dialogs shown before the main window must not end the application when they
+            // close, so every command-line path calls Shutdown with its own exit code.
+            this.ShutdownMode = ShutdownMode.OnExplicitShutdown;
             IProcessWindowModifier processWindowModifier = null;
             // Element 0 is the executable path; options start at index 1.
             var arguments = Environment.GetCommandLineArgs();
@@ -384,6 +387,7 @@ namespace MakeWindowFullscreen
             if (processWindowModifier == null)
                 processWindowModifier = new FullscreenProcessWindowModifier();
 
+            this.ShutdownMode = ShutdownMode.OnLastWindowClose;
             this.MainWindow = new MainWindow(this.messenger, processWindowModifier);
             this.MainWindow.Show();
         }
