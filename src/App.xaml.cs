@@ -62,7 +62,7 @@ namespace MakeWindowFullscreen
                 Rectangle? area = null;
                 bool showHelp = false;
                 bool showLicense = false;
-                bool displayedUsage = false;
+                bool argumentsHandled = false;
                 // A single argument is a bare process name unless it is a help or licence flag,
                 // which falls through to the full parser below.
                 if (arguments.Length == 2)
@@ -87,9 +87,8 @@ namespace MakeWindowFullscreen
                                 Shutdown(1);
                                 return;
                             }
-                            // Despite its name, this flag marks the arguments as fully handled so
-                            // the option loop is skipped.
-                            displayedUsage = true;
+                            // Marks the arguments as fully handled so the option loop is skipped.
+                            argumentsHandled = true;
                             break;
                     }
                 }
@@ -108,11 +107,11 @@ namespace MakeWindowFullscreen
                             // A shorthand area changes only the first process by start time, like
                             // the area option.
                             instance = 1;
-                            displayedUsage = true;
+                            argumentsHandled = true;
                         }
                     }
                 }
-                if (!displayedUsage)
+                if (!argumentsHandled)
                 {
                     for (int i = 1; i < arguments.Length; i++)
                     {
