@@ -10,6 +10,11 @@ namespace MakeWindowFullscreen
     static class ProcessExtensions
     {
         /// <summary>
+        /// The Win32 error for access denied, as both paths below read it.
+        /// </summary>
+        private const int ERROR_ACCESS_DENIED = 0x00000005;
+
+        /// <summary>
         /// Returns the full executable path, or null when the process is the idle process or access
         /// is denied.
         /// </summary>
@@ -27,7 +32,7 @@ namespace MakeWindowFullscreen
                     int errorCode = Marshal.GetLastWin32Error();
                     // Access denied yields null so protected processes are skipped instead of
                     // failing the whole lookup.
-                    if (errorCode == 0x00000005)
+                    if (errorCode == ERROR_ACCESS_DENIED)
                         return null;
                     else
                         throw new Win32Exception(errorCode, string.Format("Failed to open process {0}: \"{1}\"", process.Id, process.ProcessName));
@@ -60,9 +65,6 @@ namespace MakeWindowFullscreen
                 }
                 catch (Win32Exception e)
                 {
-                    // The native error code is the Win32 error, so access denied is 5 here as on the
-                    // other path.
-                    const int ERROR_ACCESS_DENIED = 0x00000005;
                     if (e.NativeErrorCode == ERROR_ACCESS_DENIED)
                         return null;
                     else
